@@ -831,7 +831,10 @@ namespace TextImageGenerator
 			// The stream from Generate is not closed here, because GDI+ needs the source stream to
 			// stay open for the life of a Bitmap built from it.
 			b = new Bitmap(ti.Generate());
+			// The previous preview is released once the new one is shown.
+			Image old = picArea.Image;
 			picArea.Image = b;
+			if(old != null) old.Dispose();
 			b = null;
 		}
 

@@ -208,8 +208,10 @@ namespace TextImageGenerator
             // Determine the image dimensions based on the text and font size.
             this.GetImageDimensionsForText(_font);
 
-            // Create a bitmap into which text and/or images will be rendered.
-            var bmp = new Bitmap(_imageWidth, _imageHeight, PixelFormat.Format24bppRgb);
+            // Create a bitmap into which text and/or images will be rendered. A transparent
+            // background needs the alpha channel of a 32 bpp bitmap.
+            var bmp = new Bitmap(_imageWidth, _imageHeight,
+                _backgroundFillType == BackgroundFillType.Transparent ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb);
 
             // Instantiate a new graphics "context" which is referenced
             // by the private member variable "g".
@@ -229,6 +231,9 @@ namespace TextImageGenerator
             // Based on the type of font fill, draw the appropriate text into
             // the bitmap.
             this.DrawImageText(_font);
+
+            // Release the context; the bitmap keeps what was drawn into it.
+            _g.Dispose();
 
             // Return the completed bitmap so that it can be converted to a
             // .NET MemoryStream for display in the UI or saving to the disk.
@@ -259,17 +264,17 @@ namespace TextImageGenerator
                 // Each case builds a new bitmap, so every call measures and draws afresh with the
                 // current property values.
                 case OutputImageType.BMP:
-                    this.GenerateBMP().Save(ms, ImageFormat.Bmp);
+                    using (var bmp = this.GenerateBMP()) bmp.Save(ms, ImageFormat.Bmp);
                     break;
                 case OutputImageType.JPG:
-                    this.GenerateBMP().Save(ms, ImageFormat.Jpeg);
+                    using (var bmp = this.GenerateBMP()) bmp.Save(ms, ImageFormat.Jpeg);
                     break;
                 case OutputImageType.PNG:
-                    this.GenerateBMP().Save(ms, ImageFormat.Png);
+                    using (var bmp = this.GenerateBMP()) bmp.Save(ms, ImageFormat.Png);
                     break;
                 // An image type outside the three listed cases falls back to BMP output.
                 default:
-                    this.GenerateBMP().Save(ms, ImageFormat.Bmp);
+                    using (var bmp = this.GenerateBMP()) bmp.Save(ms, ImageFormat.Bmp);
                     break;
             }
 
@@ -308,7 +313,9 @@ namespace TextImageGenerator
             // gives 57 + 1 = 58 pixels.
             _imageHeight = System.Convert.ToInt32(textSize.Height) + 1;
 
-            // Release the references.
+            // Release the context and the bitmap.
+            g.Dispose();
+            bmp.Dispose();
             g = null;
             // The measuring bitmap and its context only serve for measurement; the real bitmap is
             // created afterwards at the computed size.
@@ -350,7 +357,8 @@ namespace TextImageGenerator
                     // Fill the entire bitmap using the configured brush.
                     _g.FillRectangle(lb, r);
 
-                    // Release the reference.
+                    // Release the brush.
+                    lb.Dispose();
                     lb = null;
                     break;
 
@@ -366,14 +374,15 @@ namespace TextImageGenerator
                     // Fill with the configured brush and hatch style.
                     _g.FillRectangle(hb, r);
 
-                    // Release the reference.
+                    // Release the brush.
+                    hb.Dispose();
                     hb = null;
                     break;
 
-                // The bitmap is 24 bits per pixel with no alpha, so this case leaves the
-                // background as it was at creation rather than adding transparency.
+                // The bitmap has an alpha channel for this fill, and every pixel is cleared to
+                // fully transparent.
                 case BackgroundFillType.Transparent:
-                    // Leave bitmap background as transparent.
+                    _g.Clear(Color.Transparent);
                     break;
 
                 default:
@@ -402,8 +411,9 @@ namespace TextImageGenerator
             {
                 case FontFillType.Solid:
                     // Solid color, single brush.
-                    _g.DrawString(_text, font, new SolidBrush(_fontColor),
-                        r, _stringFormat);
+                    using (var sb = new SolidBrush(_fontColor))
+                        _g.DrawString(_text, font, sb,
+                            r, _stringFormat);
                     break;
 
                 // The text gradient is laid over the whole image rectangle rather than the glyph
@@ -417,7 +427,8 @@ namespace TextImageGenerator
                     _g.DrawString(_text, font, lb,
                         r, _stringFormat);
 
-                    // Release the reference.
+                    // Release the brush.
+                    lb.Dispose();
                     lb = null;
                     break;
 
@@ -429,15 +440,17 @@ namespace TextImageGenerator
                     _g.DrawString(_text, font, hb,
                         r, _stringFormat);
 
-                    // Release the reference.
+                    // Release the brush.
+                    hb.Dispose();
                     hb = null;
                     break;
 
                 default:
                     // This case draws from the origin instead of the rectangle; with the centred
                     // alignments the point becomes the centre of the text.
-                    _g.DrawString(_text, font, new SolidBrush(_fontColor),
-                        0, 0, _stringFormat);
+                    using (var sb = new SolidBrush(_fontColor))
+                        _g.DrawString(_text, font, sb,
+                            0, 0, _stringFormat);
                     break;
 
             }

@@ -19,7 +19,7 @@ namespace TextImageGenerator.Tests
 
         private static Bitmap Render(TextImage ti)
         {
-            ti.ImageType = OutputImageType.BMP;
+            ti.ImageType = OutputImageType.PNG;
             return new Bitmap(ti.Generate());
         }
 
@@ -43,6 +43,7 @@ namespace TextImageGenerator.Tests
         [InlineData(BackgroundFillType.Solid)]
         [InlineData(BackgroundFillType.Gradient)]
         [InlineData(BackgroundFillType.Hatch)]
+        [InlineData(BackgroundFillType.Transparent)]
         public void BackgroundPaintsWithItsColours(BackgroundFillType fill)
         {
             // Spaces draw no glyph, so every pixel is background.
@@ -83,6 +84,10 @@ namespace TextImageGenerator.Tests
                     }
                     Assert.Equal(b.Width * b.Height, red + blue);
                     Assert.True(red > 0 && blue > red, "red " + red + ", blue " + blue);
+                    break;
+                case BackgroundFillType.Transparent:
+                    Assert.Equal(0, left.A);
+                    Assert.Equal(0, right.A);
                     break;
             }
         }
