@@ -883,7 +883,7 @@ namespace TextImageGenerator
 				}
 				finally
 				{
-					((IDisposable)bw).Dispose();
+					bw.Dispose();
 				}
 				// Reached only when the write finishes without an exception. A failure propagates
 				// past this message.
