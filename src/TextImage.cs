@@ -660,7 +660,7 @@ namespace TextImageGenerator
                 // Equation for slope.
                 // y2 - y1 / x2 - x1 OR
                 // y1 - y2 / x1 - x2
-                slope = ((decimal)y2 - (decimal)y1) / ((decimal)x2 - (decimal)x1);
+                slope = ((decimal)y2 - y1) / ((decimal)x2 - x1);
             }
 
             return slope;
@@ -684,8 +684,8 @@ namespace TextImageGenerator
             {
                 // Convert.ToInt32 rounds to the nearest integer, with halves going to the even
                 // value; for a slope of 2, y1 = 0, y2 = 5 and x1 = 1, 2.5 + 1 = 3.5 becomes 4.
-                x2 = Convert.ToInt32((decimal)(y2 - y1) / slope +
-                    (decimal)x1);
+                x2 = Convert.ToInt32((y2 - y1) / slope +
+                    x1);
             }
 
             return x2;
@@ -700,8 +700,8 @@ namespace TextImageGenerator
             int y2 = 0;
 
             // For a slope of 0.5, x1 = 2, y1 = 1 and x2 = 6: 0.5 × 4 + 1 = 3.
-            y2 = Convert.ToInt32((slope * (decimal)(x2 - x1)) +
-                (decimal)y1);
+            y2 = Convert.ToInt32((slope * (x2 - x1)) +
+                y1);
 
             return y2;
 
