@@ -1,6 +1,5 @@
 namespace TextImageGenerator
 {
-	using System;
 	using System.IO;
 	using System.Drawing;
 	using System.Drawing.Text;
